@@ -191,6 +191,47 @@ public partial class Dashboard_Quavilor : Base.BasePage
         return dsDashboard;
     }
     /// <summary>
+    /// Fills the charts of the flag's section from getDashboardDatas: "A" (first load) every
+    /// section, "DD" daily, "BE" blocked and active, "WD" weekly, "MD" monthly.
+    /// </summary>
+    public void BindChartControls(string flag, string fromdate, string todate, string empcardNo, string loginEmpId, string usergroupName, int daily, int present, int weekly, int quarterly, int absent, int isExport, int selectedYear)
+    {
+        DataSet ds = getDashboardDatas(flag, fromdate, todate, empcardNo, loginEmpId, usergroupName, daily, present, weekly, quarterly, absent, isExport, selectedYear);
+        if (flag == "A" || flag == "DD")
+        {
+            BindChart(devxChart_Daily, ds.Tables[0]);
+        }
+        if (flag == "A" || flag == "BE")
+        {
+            BindChart(devxChart_BlockedActive, ds.Tables[1]);
+        }
+        if (flag == "A" || flag == "WD")
+        {
+            getdatas(ds);
+        }
+        if (flag == "A" || flag == "MD")
+        {
+            BindChart(devxChart_Monthly, ds.Tables[3]);
+        }
+        if (flag == "A")
+        {
+            BindChart(devxChart_Expected, ds.Tables[4]);
+        }
+    }
+    /// <summary>
+    /// One bar a row: column 0 is the argument and column 1 the value.
+    /// </summary>
+    private void BindChart(DevExpress.Web.WebChartControl chart, DataTable dt)
+    {
+        chart.Series.Clear();
+        DevExpress.XtraCharts.Series series = new DevExpress.XtraCharts.Series("Series1", ViewType.Bar);
+        foreach (DataRow dr in dt.Rows)
+        {
+            series.Points.Add(new SeriesPoint(Convert.ToString(dr[0]), new object[] { dr[1] }));
+        }
+        chart.Series.Add(series);
+    }
+    /// <summary>
     /// Builds a fixed five-row region and sales table. None of its values come from the database.
     /// </summary>
     public DataTable GetData()
@@ -453,7 +494,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
                     DataSet myData = new DataSet();
                     myData.Tables.Add(mydatatable.Copy());
                     Session["Export_ExcelData"] = myData;
-                    Response.Redirect("Reports/Excel_Export.aspx?ReportName=Today Blocked & Active Employees &FrmDate=" + Convert.ToString(txtFromdate1.Text) + "&toDate=" + Convert.ToString(txtFromdate1.Text));
+                    Response.Redirect("Reports/Excel_Export.aspx?ReportName=Today Blocked %26 Active Employees &FrmDate=" + Convert.ToString(txtFromdate1.Text) + "&toDate=" + Convert.ToString(txtFromdate1.Text));
 
                 }
                 else
@@ -538,7 +579,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
         try
         {
             DataSet ds = new DataSet();
-            ds = getDashboardDatas("MD", Convert.ToString(txtFromdate1.Text), Convert.ToString(txtFromdate1.Text), Convert.ToString(txtEmployeeID_Monthly.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxMonth_Daily.Checked ? 1 : 0, chkboxMonth_Present.Checked ? 1 : 0, chkboxMonth_Absent.Checked ? 1 : 0, chkboxMonth_Weekly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
+            ds = getDashboardDatas("MD", Convert.ToString(txtFromdate1.Text), Convert.ToString(txtFromdate1.Text), Convert.ToString(txtEmployeeID_Monthly.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxMonth_Daily.Checked ? 1 : 0, chkboxMonth_Present.Checked ? 1 : 0, chkboxMonth_Weekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxMonth_Absent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
             if (ds.Tables.Count > 0)
             {
                 DataTable mydatatable = new DataTable();
@@ -591,7 +632,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
             }
             else if (dt.Month == 9 || dt.Month == 10 || dt.Month == 11 || dt.Month == 12)
             {
-                FromDateQ = Convert.ToDateTime(DateTime.Now.AddDays(-DateTime.Now.Day + 1).AddMonths(-(dt.Month - 12)).ToShortDateString()).ToString(Convert.ToString(Session["MDateFormat"]));
+                FromDateQ = Convert.ToDateTime(DateTime.Now.AddDays(-DateTime.Now.Day + 1).AddMonths(-(dt.Month - 9)).ToShortDateString()).ToString(Convert.ToString(Session["MDateFormat"]));
             }
 
             // The end of the quarterly range is today, in the session date format.

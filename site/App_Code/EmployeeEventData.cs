@@ -1,0 +1,4 @@
+/// <summary>Employee data; Policy_Config only creates one.</summary>
+public class EmployeeEventData
+{
+}
