@@ -5,7 +5,9 @@ public class DashboardTests
 {
     // A date inside the January-April band of last year, and the Monday of a week of last year.
     static readonly DateTime Day0 = new DateTime(DateTime.Today.Year - 1, 3, 2);
-    static readonly DateTime Monday = new DateTime(DateTime.Today.Year - 1, 6, 1).AddDays(-(((int)new DateTime(DateTime.Today.Year - 1, 6, 1).DayOfWeek + 6) % 7));
+    static readonly DateTime Monday = WeekStart(new DateTime(DateTime.Today.Year - 1, 6, 1));
+
+    static DateTime WeekStart(DateTime day) => day.AddDays(-(((int)day.DayOfWeek + 6) % 7));
 
     static Browser Dashboard()
     {
@@ -27,7 +29,7 @@ public class DashboardTests
 
         Assert.Contains("<label for=\"chkboxDaily\">10 Hrs</label>", browser.Html);
         Assert.Contains("<label for=\"chkboxMonth_Present\">5th Day</label>", browser.Html);
-        DateTime monday = today.AddDays(-(((int)today.DayOfWeek + 6) % 7));
+        DateTime monday = WeekStart(today);
         Assert.Equal(Db.Date(today.AddDays(-1)), browser.Value("txtFromdate1"));
         Assert.Equal(Db.Date(today), browser.Value("txtFromdate2"));
         Assert.Equal(Db.Date(monday), browser.Value("txtFromdate3"));
