@@ -22,6 +22,14 @@ public class Browser
         return browser;
     }
 
+    /// <summary>Signs in and opens the page.</summary>
+    public static Browser Open(string url, string user = "admin", string password = "admin123")
+    {
+        Browser browser = SignIn(user, password);
+        browser.Get(url);
+        return browser;
+    }
+
     public string Location => Response.Headers.Location?.OriginalString;
 
     public string Get(string url)

@@ -9,13 +9,6 @@ public class DashboardTests
 
     static DateTime WeekStart(DateTime day) => day.AddDays(-(((int)day.DayOfWeek + 6) % 7));
 
-    static Browser Dashboard()
-    {
-        Browser browser = Browser.SignIn();
-        browser.Get("Dashboard_Quavilor.aspx");
-        return browser;
-    }
-
     [Fact]
     public void FirstLoadShowsPolicyLabelsDatesYearsAndCharts()
     {
@@ -25,7 +18,7 @@ public class DashboardTests
         Db.Days("E1", today, "P601");
         Db.Days("E2", today.AddDays(-4), "P60 P60 P60 P60");
         Db.Days("E3", today.AddDays(-7), "A A A A A A A");
-        Browser browser = Dashboard();
+        Browser browser = Browser.Open("Dashboard_Quavilor.aspx");
 
         Assert.Contains("<label for=\"chkboxDaily\">10 Hrs</label>", browser.Html);
         Assert.Contains("<label for=\"chkboxMonth_Present\">5th Day</label>", browser.Html);
@@ -60,7 +53,7 @@ public class DashboardTests
         Db.Days("W1", Day0, "P720 P720 P720 P720 P720");                // 60 hours in seven days
         Db.Days("W2", Day0, "P720 P720 P720 P720 P721");                // over 60 hours
         Db.Days("Q1", Day0, "P60/4500 P60/1");                          // over 75 OT hours in the band
-        Browser browser = Dashboard();
+        Browser browser = Browser.Open("Dashboard_Quavilor.aspx");
 
         browser.Post("btnDailyDeviation", "txtFromdate1=" + Db.Date(Day0), "txtFromdate2=" + Db.Date(Day0.AddDays(9)));
         Assert.Equal("13 Hrs=1;7th Day=1;Weekly 60 Hrs=1;Quart. 75 OT Hrs=1;Contin. 8 Days=1", browser.Chart("devxChart_Daily"));
@@ -75,7 +68,7 @@ public class DashboardTests
     {
         Db.Reset();
         Db.Days("Q1", new DateTime(Day0.Year, 4, 30), "P60/4500 P60/1");
-        Browser browser = Dashboard();
+        Browser browser = Browser.Open("Dashboard_Quavilor.aspx");
         browser.Post("btnDailyDeviation", "txtFromdate1=" + Db.Date(Day0), "txtFromdate2=" + Db.Date(Day0.AddMonths(6)));
         Assert.Equal("13 Hrs=0;7th Day=0;Weekly 60 Hrs=0;Quart. 75 OT Hrs=0;Contin. 8 Days=0", browser.Chart("devxChart_Daily"));
     }
@@ -87,7 +80,7 @@ public class DashboardTests
         Db.Days("B1", Day0, "P60");
         Db.Days("B2", Day0, "P60");
         Db.Run("UPDATE Employees SET IsBlocked = true WHERE EmpCardNo = 'B2'");
-        Browser browser = Dashboard();
+        Browser browser = Browser.Open("Dashboard_Quavilor.aspx");
         browser.Post("btnBlockedsearch");
         Assert.Equal("Blocked=1;Active=2", browser.Chart("devxChart_BlockedActive"));
         browser.Post("btnBlockedsearch", "txtEmployeeID_Blocked=B1");
@@ -100,7 +93,7 @@ public class DashboardTests
         Db.Reset();
         Db.Days("E1", Monday, "P800 - P800");
         Db.Days("E2", Monday.AddDays(2), "P800 - - - - P800");
-        Browser browser = Dashboard();
+        Browser browser = Browser.Open("Dashboard_Quavilor.aspx");
         browser.Post("btnWeekSearch", "txtFromdate3=" + Db.Date(Monday), "txtFromdate4=" + Db.Date(Monday.AddDays(6)));
         Assert.Equal("1Mon=1;2Tue=0;3Wed=2;4Thu=0;5Fri=0;6Sat=0;7Sun=0", browser.Chart("devxBarChar_Weekly_DailyDeviation"));
     }
@@ -113,7 +106,7 @@ public class DashboardTests
         Db.Days("E1", Day0.AddMonths(4), "P800");
         Db.Days("E2", Day0, "P800");
         Db.Days("E2", Day0.AddYears(-1), "P800");
-        Browser browser = Dashboard();
+        Browser browser = Browser.Open("Dashboard_Quavilor.aspx");
         browser.Post("btnMonthSearch", "ddlStartYear=" + Day0.Year);
         Assert.Equal("Jan=0;Feb=0;Mar=2;Apr=0;May=0;Jun=0;Jul=1;Aug=0;Sep=0;Oct=0;Nov=0;Dec=0", browser.Chart("devxChart_Monthly"));
     }
@@ -127,12 +120,11 @@ public class DashboardTests
         Db.Run("INSERT INTO UserGroups (UserGroupName) VALUES ('Employee'); UPDATE Employees SET UserName = 'a1', Password = 'pw', UserGroup_Id = 2 WHERE EmpCardNo = 'A1'");
         string[] range = { "txtFromdate1=" + Db.Date(Day0), "txtFromdate2=" + Db.Date(Day0.AddDays(9)) };
 
-        Browser browser = Dashboard();
+        Browser browser = Browser.Open("Dashboard_Quavilor.aspx");
         browser.Post("btnDailyDeviation", range.Append("txtEmployeeID_Daily=D1").ToArray());
         Assert.Equal("13 Hrs=1;7th Day=0;Weekly 60 Hrs=0;Quart. 75 OT Hrs=0;Contin. 8 Days=0", browser.Chart("devxChart_Daily"));
 
-        Browser employee = Browser.SignIn("a1", "pw");
-        employee.Get("Dashboard_Quavilor.aspx");
+        Browser employee = Browser.Open("Dashboard_Quavilor.aspx", "a1", "pw");
         employee.Post("btnDailyDeviation", range);
         Assert.Equal("13 Hrs=0;7th Day=0;Weekly 60 Hrs=0;Quart. 75 OT Hrs=0;Contin. 8 Days=1", employee.Chart("devxChart_Daily"));
         employee.Post("btnDailyDeviation", range.Append("txtEmployeeID_Daily=D1").ToArray());
@@ -142,7 +134,7 @@ public class DashboardTests
     [Fact]
     public void MalformedDateIsShownAsAnAlert()
     {
-        Browser browser = Dashboard();
+        Browser browser = Browser.Open("Dashboard_Quavilor.aspx");
         browser.Post("btnDailyDeviation", "txtFromdate1=31/31/2025");
         Assert.Equal(200, (int)browser.Response.StatusCode);
         Assert.Contains("alert(\"System.FormatException", browser.Html);

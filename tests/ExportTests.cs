@@ -23,8 +23,7 @@ public class ExportTests
         Db.Days("E4", DateTime.Today.AddDays(-7), "A A A A A A A");
         Db.Days("E5", new DateTime(Day0.Year, 5, 1), "P800");
         Db.Run("UPDATE Employees SET IsBlocked = true WHERE EmpCardNo = 'E2'");
-        Browser browser = Browser.SignIn();
-        browser.Get("Dashboard_Quavilor.aspx");
+        Browser browser = Browser.Open("Dashboard_Quavilor.aspx");
         // For the monthly export the daily panel's absent box is cleared: it takes its own.
         browser.Post(button, "txtFromdate1=" + Db.Date(Day0), "txtFromdate3=" + Db.Date(Day0.AddDays(-1)), "ddlStartYear=" + Day0.Year,
             button == "btnMonthExport" ? "chkboxAbsent" : "chkboxAbsent=on");
@@ -57,8 +56,7 @@ public class ExportTests
     public void ExportWithoutRowsAlertsNoRecord()
     {
         Db.Reset();
-        Browser browser = Browser.SignIn();
-        browser.Get("Dashboard_Quavilor.aspx");
+        Browser browser = Browser.Open("Dashboard_Quavilor.aspx");
         browser.Post("btnDailyDeviationExport");
         Assert.Equal(200, (int)browser.Response.StatusCode);
         Assert.Contains("alert('There is no record.');", browser.Html);

@@ -2,19 +2,12 @@ using Xunit;
 
 public class PolicyTests
 {
-    static Browser Policy()
-    {
-        Browser browser = Browser.SignIn();
-        browser.Get("Masters/Policy_Config.aspx");
-        return browser;
-    }
-
     [Fact]
     public void LoadShowsTheStoredPolicy()
     {
         Db.Reset();
         Db.Run("UPDATE PolicyConfig SET DataProcessDate = '2025-03-04', Cont_Absent = false");
-        Browser browser = Policy();
+        Browser browser = Browser.Open("Masters/Policy_Config.aspx");
         Assert.Equal("13:00", browser.Value("txtDailyHrs"));
         Assert.Equal("02:00", browser.Value("txtAfterShiftStart"));
         Assert.Equal("01:00", browser.Value("txtunblockingHrs"));
@@ -29,11 +22,11 @@ public class PolicyTests
     public void SavedValuesAreReadBack()
     {
         Db.Reset();
-        Browser browser = Policy();
+        Browser browser = Browser.Open("Masters/Policy_Config.aspx");
         browser.Post(null, "__EVENTTARGET=btn_save", "txtDailyHrs=12:30", "txtdayDeviation=6", "chkboxQuarterlyDeviation", "txtAfterShiftStart=01:15",
             "txtunblockingHrs=00:45", "txtApprovedAttendance=/tmp", "txtuserName=api", "txtpwd=secret", "txtProcessDate=01/12/2025");
         Assert.Contains("alert('Policy Configuration is saved successfully');", browser.Html);
-        browser = Policy();
+        browser = Browser.Open("Masters/Policy_Config.aspx");
         Assert.Equal("12:30", browser.Value("txtDailyHrs"));
         Assert.Equal("6", browser.Value("txtdayDeviation"));
         Assert.Equal("0", browser.Value("txtQuarterDeviationHrs"));
@@ -57,7 +50,7 @@ public class PolicyTests
     public void TickedRuleWithoutValueOrMissingFolderIsRefused(string field, string alert)
     {
         Db.Reset();
-        Browser browser = Policy();
+        Browser browser = Browser.Open("Masters/Policy_Config.aspx");
         browser.Post(null, "__EVENTTARGET=btn_save", field.Contains('=') ? field : field + "=");
         Assert.Contains(alert, browser.Html);
         Assert.Equal("", Db.Run("SELECT ModifiedBy FROM PolicyConfig"));
@@ -69,13 +62,11 @@ public class PolicyTests
         Db.Reset();
         Db.Run("INSERT INTO UserGroups (UserGroupName) VALUES ('Viewer'), ('Clerk'); INSERT INTO UserRights VALUES (2, 307, 0);"
             + "INSERT INTO Employees (EmpCardNo, EmpName, UserName, Password, UserGroup_Id) VALUES ('V1', 'Viewer', 'viewer', 'pw', 2), ('C1', 'Clerk', 'clerk', 'pw', 3)");
-        Assert.Contains("id=\"btn_save\"", Policy().Html);
-        Browser viewer = Browser.SignIn("viewer", "pw");
-        viewer.Get("Masters/Policy_Config.aspx");
+        Assert.Contains("id=\"btn_save\"", Browser.Open("Masters/Policy_Config.aspx").Html);
+        Browser viewer = Browser.Open("Masters/Policy_Config.aspx", "viewer", "pw");
         Assert.Equal(200, (int)viewer.Response.StatusCode);
         Assert.DoesNotContain("id=\"btn_save\"", viewer.Html);
-        Browser clerk = Browser.SignIn("clerk", "pw");
-        clerk.Get("Masters/Policy_Config.aspx");
+        Browser clerk = Browser.Open("Masters/Policy_Config.aspx", "clerk", "pw");
         Assert.Equal("/Masters/MasterLandingPage.aspx", clerk.Location);
     }
 }

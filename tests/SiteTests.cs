@@ -27,8 +27,7 @@ public class SiteTests
     [Fact]
     public void BonusLeaveListShowsItsHeadingsFromEnglishResources()
     {
-        Browser browser = Browser.SignIn();
-        browser.Get("Transactions/TA_UI/Transactions/BonusLeaveList.aspx");
+        Browser browser = Browser.Open("Transactions/TA_UI/Transactions/BonusLeaveList.aspx");
         Assert.Contains("<span id=\"lbl_HeaderBonusLeave\">Bonus Leave</span>", browser.Html);
         Assert.Contains("<span id=\"lbl_BonusLeaveAllocation\">Bonus Leave Allocation</span>", browser.Html);
         Assert.Contains("<span id=\"lbl_BonusLeaveApproval\">Bonus Leave Approval</span>", browser.Html);
