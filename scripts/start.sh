@@ -10,7 +10,13 @@ if ! command -v fastcgi-mono-server4 >/dev/null || ! command -v nginx >/dev/null
     apt-get update -q
     DEBIAN_FRONTEND=noninteractive apt-get install -y -q mono-devel mono-fastcgi-server4 nginx-light
 fi
-pg_ctlcluster 15 main start 2>/dev/null || pg_ctlcluster 15 main status >/dev/null
+for i in $(seq 1 30); do
+    pg_ctlcluster 15 main status >/dev/null 2>&1 && break
+    # A server ended with the machine's last session leaves its socket lock, whose pid may still be taken.
+    rm -f /var/run/postgresql/.s.PGSQL.5432.lock
+    pg_ctlcluster 15 main start || sleep 1
+done
+pg_ctlcluster 15 main status >/dev/null
 as_postgres() { su postgres -c "psql -qtAc \"$1\""; }
 [ "$(as_postgres "SELECT 1 FROM pg_roles WHERE rolname = 'ta'")" = 1 ] || as_postgres "CREATE ROLE ta LOGIN PASSWORD 'ta'"
 [ "$FRESH" = 1 ] && as_postgres "DROP DATABASE IF EXISTS tacompliance"
