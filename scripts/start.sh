@@ -10,13 +10,17 @@ if ! command -v fastcgi-mono-server4 >/dev/null || ! command -v nginx >/dev/null
     apt-get update -q
     DEBIAN_FRONTEND=noninteractive apt-get install -y -q mono-devel mono-fastcgi-server4 nginx-light
 fi
+# A server ended with the machine's last session leaves its pid files and socket lock, and their pid
+# may be another process's again, so only an answer on the socket counts as running.
 for i in $(seq 1 30); do
-    pg_ctlcluster 15 main status >/dev/null 2>&1 && break
-    # A server ended with the machine's last session leaves its socket lock, whose pid may still be taken.
-    rm -f /var/run/postgresql/.s.PGSQL.5432.lock
-    pg_ctlcluster 15 main start || sleep 1
+    pg_isready -q && break
+    if ! pgrep -f "^/usr/lib/postgresql/15/bin/postgres -D" >/dev/null; then
+        rm -f /var/run/postgresql/15-main.pid /var/run/postgresql/.s.PGSQL.5432.lock /var/lib/postgresql/15/main/postmaster.pid
+        pg_ctlcluster 15 main start || true
+    fi
+    sleep 1
 done
-pg_ctlcluster 15 main status >/dev/null
+pg_isready
 as_postgres() { su postgres -c "psql -qtAc \"$1\""; }
 [ "$(as_postgres "SELECT 1 FROM pg_roles WHERE rolname = 'ta'")" = 1 ] || as_postgres "CREATE ROLE ta LOGIN PASSWORD 'ta'"
 [ "$FRESH" = 1 ] && as_postgres "DROP DATABASE IF EXISTS tacompliance"
