@@ -431,7 +431,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
         try
         {
             DataSet ds = new DataSet();
-            ds = getDashboardDatas("DD", Convert.ToString(txtFromdate1.Text), Convert.ToString(txtFromdate1.Text), Convert.ToString(txtEmployeeID_Daily.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
+            ds = getDashboardDatas("DD", Convert.ToString(txtFromdate1.Text), Convert.ToString(txtFromdate2.Text), Convert.ToString(txtEmployeeID_Daily.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
             if (ds.Tables.Count > 0)
             {
                 DataTable mydatatable = new DataTable();
@@ -445,7 +445,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
                     // The export page reads the table from this session key, so it must be set
                     // before the redirect.
                     Session["Export_ExcelData"] = myData;
-                    Response.Redirect("Reports/Excel_Export.aspx?ReportName=Daily Deviation&FrmDate=" + Convert.ToString(txtFromdate1.Text) + "&toDate=" + Convert.ToString(txtFromdate1.Text));
+                    Response.Redirect("Reports/Excel_Export.aspx?ReportName=Daily Deviation&FrmDate=" + Convert.ToString(txtFromdate1.Text) + "&toDate=" + Convert.ToString(txtFromdate2.Text));
                 }
                 else
                 {
@@ -484,7 +484,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
         try
         {
             DataSet ds = new DataSet();
-            ds = getDashboardDatas("BE", Convert.ToString(txtFromdate2.Text), Convert.ToString(txtFromdate1.Text), Convert.ToString(txtEmployeeID_Blocked.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
+            ds = getDashboardDatas("BE", Convert.ToString(txtFromdate2.Text), Convert.ToString(txtFromdate2.Text), Convert.ToString(txtEmployeeID_Blocked.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
             if (ds.Tables.Count > 0)
             {
                 DataTable mydatatable = new DataTable();
@@ -494,7 +494,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
                     DataSet myData = new DataSet();
                     myData.Tables.Add(mydatatable.Copy());
                     Session["Export_ExcelData"] = myData;
-                    Response.Redirect("Reports/Excel_Export.aspx?ReportName=Today Blocked %26 Active Employees &FrmDate=" + Convert.ToString(txtFromdate1.Text) + "&toDate=" + Convert.ToString(txtFromdate1.Text));
+                    Response.Redirect("Reports/Excel_Export.aspx?ReportName=Today Blocked %26 Active Employees &FrmDate=" + Convert.ToString(txtFromdate2.Text) + "&toDate=" + Convert.ToString(txtFromdate2.Text));
 
                 }
                 else
@@ -520,7 +520,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
     {
         try
         {
-            BindChartControls("WD", Convert.ToString(txtFromdate3.Text), Convert.ToString(txtFromdate4.Text), Convert.ToString(txtEmployeeID_Weekly.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 0, Convert.ToInt32(ddlStartYear.SelectedItem.Value));                      
+            BindChartControls("WD", Convert.ToString(txtFromdate3.Text), Convert.ToString(txtFromdate4.Text), Convert.ToString(txtEmployeeID_Weekly.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkbox_Weekly_Daily.Checked ? 1 : 0, chkbox_Weekly_Present.Checked ? 1 : 0, chkbox_Weekly_Weekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkbox_Weekly_Absent.Checked ? 1 : 0, 0, Convert.ToInt32(ddlStartYear.SelectedItem.Value));                      
         }
         catch (Exception ex)
         {
@@ -542,7 +542,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
                     DataSet myData = new DataSet();
                     myData.Tables.Add(mydatatable.Copy());
                     Session["Export_ExcelData"] = myData;
-                    Response.Redirect("Reports/Excel_Export.aspx?ReportName=Weekly Deviated&FrmDate=" + Convert.ToString(txtFromdate3.Text) + "&toDate=" + Convert.ToString(txtFromdate3.Text));
+                    Response.Redirect("Reports/Excel_Export.aspx?ReportName=Weekly Deviated&FrmDate=" + Convert.ToString(txtFromdate3.Text) + "&toDate=" + Convert.ToString(txtFromdate4.Text));
                 }
                 else
                 {
@@ -567,7 +567,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
     {
         try
         {
-            BindChartControls("MD", Convert.ToString(txtFromdate2.Text),Convert.ToString(txtFromdate2.Text), Convert.ToString(txtEmployeeID_Monthly.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 0, Convert.ToInt32(ddlStartYear.SelectedItem.Value));                      
+            BindChartControls("MD", Convert.ToString(txtFromdate2.Text),Convert.ToString(txtFromdate2.Text), Convert.ToString(txtEmployeeID_Monthly.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxMonth_Daily.Checked ? 1 : 0, chkboxMonth_Present.Checked ? 1 : 0, chkboxMonth_Weekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxMonth_Absent.Checked ? 1 : 0, 0, Convert.ToInt32(ddlStartYear.SelectedItem.Value));                      
         }
         catch (Exception ex)
         {

@@ -94,7 +94,7 @@ public class DashboardTests
         Db.Days("E1", Monday, "P800 - P800");
         Db.Days("E2", Monday.AddDays(2), "P800 - - - - P800");
         Browser browser = Browser.Open("Dashboard_Quavilor.aspx");
-        browser.Post("btnWeekSearch", "txtFromdate3=" + Db.Date(Monday), "txtFromdate4=" + Db.Date(Monday.AddDays(6)));
+        browser.Post("btnWeekSearch", "chkboxDaily", "txtFromdate3=" + Db.Date(Monday), "txtFromdate4=" + Db.Date(Monday.AddDays(6)));
         Assert.Equal("1Mon=1;2Tue=0;3Wed=2;4Thu=0;5Fri=0;6Sat=0;7Sun=0", browser.Chart("devxBarChar_Weekly_DailyDeviation"));
     }
 
@@ -107,7 +107,7 @@ public class DashboardTests
         Db.Days("E2", Day0, "P800");
         Db.Days("E2", Day0.AddYears(-1), "P800");
         Browser browser = Browser.Open("Dashboard_Quavilor.aspx");
-        browser.Post("btnMonthSearch", "ddlStartYear=" + Day0.Year);
+        browser.Post("btnMonthSearch", "chkboxDaily", "ddlStartYear=" + Day0.Year);
         Assert.Equal("Jan=0;Feb=0;Mar=2;Apr=0;May=0;Jun=0;Jul=1;Aug=0;Sep=0;Oct=0;Nov=0;Dec=0", browser.Chart("devxChart_Monthly"));
     }
 

@@ -34,9 +34,12 @@ public class PolicyTests
         Assert.Equal("01:15", browser.Value("txtAfterShiftStart"));
         Assert.Equal("00:45", browser.Value("txtunblockingHrs"));
         Assert.Equal("/tmp", browser.Value("txtApprovedAttendance"));
-        Assert.Equal("secret", browser.Value("txtpwd"));
+        // The stored password is in neither the page nor its view state, and a save that leaves it blank keeps it.
+        Assert.DoesNotContain("secret", browser.Html + System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(browser.Value("__VIEWSTATE"))));
         Assert.Equal("01/12/2025", browser.Value("txtProcessDate"));
         Assert.Equal("1|1", Db.Run("SELECT count(*), max(ModifiedBy) FROM PolicyConfig"));
+        browser.Post(null, "__EVENTTARGET=btn_save");
+        Assert.Equal("secret", Db.Run("SELECT password FROM PolicyConfig"));
     }
 
     [Theory]

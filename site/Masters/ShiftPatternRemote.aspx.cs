@@ -24,6 +24,8 @@ public partial class Masters_ShiftPatternRemote : Base.BasePage
         DataSet ds_shiftOverLapping;
         for (int i = 0; i < shiftIds.Length; i++)
         {
+            Shift_ID = 0;
+            Shift_ID2 = 0;
             if (i == shiftIds.Length - 1)
             {
                 if (shiftIds[0] != "" && shiftIds[0] != "-Select")
