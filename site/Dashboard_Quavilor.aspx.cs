@@ -207,7 +207,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
         }
         if (flag == "A" || flag == "WD")
         {
-            getdatas(ds);
+            BindWeeklyDeviationChart(ds);
         }
         if (flag == "A" || flag == "MD")
         {
@@ -250,7 +250,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
         return dataTable;
     }
     #region "Weekly Deviation"
-    public void getdatas(DataSet ds)
+    public void BindWeeklyDeviationChart(DataSet ds)
     {
         DataTable dt;
         // Reads the third table of the result, so the data set must hold at least three tables or
@@ -315,7 +315,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
         if (FilterSelection == 1) // Week Trends
         {
             DateTime startOfWeek = now;
-            DateTime endOfWeek2 = now;
+            DateTime endOfWeek = now;
             DateTime fromdt_WT, todt_WT;           
             switch (Convert.ToString(Session["WeekStartDay"]))
             {
@@ -353,40 +353,40 @@ public partial class Dashboard_Quavilor : Base.BasePage
             fromdt_WT = startOfWeek;          
             // The end is searched forward from the start, not from today, so it always lies 0 to 6
             // days after the start. If the end day equals the start day, the week is a single day.
-            endOfWeek2 = startOfWeek;
+            endOfWeek = startOfWeek;
 
             switch (Convert.ToString(Session["WeekEndDay"]))
             {
                 case "1":
-                    while (endOfWeek2.DayOfWeek != DayOfWeek.Sunday)
-                        endOfWeek2 = endOfWeek2.AddDays(1);
+                    while (endOfWeek.DayOfWeek != DayOfWeek.Sunday)
+                        endOfWeek = endOfWeek.AddDays(1);
                     break;
                 case "2":
-                    while (endOfWeek2.DayOfWeek != DayOfWeek.Monday)
-                        endOfWeek2 = endOfWeek2.AddDays(1);
+                    while (endOfWeek.DayOfWeek != DayOfWeek.Monday)
+                        endOfWeek = endOfWeek.AddDays(1);
                     break;
                 case "3":
-                    while (endOfWeek2.DayOfWeek != DayOfWeek.Tuesday)
-                        endOfWeek2 = endOfWeek2.AddDays(1);
+                    while (endOfWeek.DayOfWeek != DayOfWeek.Tuesday)
+                        endOfWeek = endOfWeek.AddDays(1);
                     break;
                 case "4":
-                    while (endOfWeek2.DayOfWeek != DayOfWeek.Wednesday)
-                        endOfWeek2 = endOfWeek2.AddDays(1);
+                    while (endOfWeek.DayOfWeek != DayOfWeek.Wednesday)
+                        endOfWeek = endOfWeek.AddDays(1);
                     break;
                 case "5":
-                    while (endOfWeek2.DayOfWeek != DayOfWeek.Thursday)
-                        endOfWeek2 = endOfWeek2.AddDays(1);
+                    while (endOfWeek.DayOfWeek != DayOfWeek.Thursday)
+                        endOfWeek = endOfWeek.AddDays(1);
                     break;
                 case "6":
-                    while (endOfWeek2.DayOfWeek != DayOfWeek.Friday)
-                        endOfWeek2 = endOfWeek2.AddDays(1);
+                    while (endOfWeek.DayOfWeek != DayOfWeek.Friday)
+                        endOfWeek = endOfWeek.AddDays(1);
                     break;
                 case "7":
-                    while (endOfWeek2.DayOfWeek != DayOfWeek.Saturday)
-                        endOfWeek2 = endOfWeek2.AddDays(1);
+                    while (endOfWeek.DayOfWeek != DayOfWeek.Saturday)
+                        endOfWeek = endOfWeek.AddDays(1);
                     break;
             }
-            todt_WT = endOfWeek2;
+            todt_WT = endOfWeek;
 
             txtFromdate3.Text = Convert.ToDateTime(fromdt_WT).ToString(Convert.ToString(Session["MDateFormat"]));
             txtFromdate4.Text = Convert.ToDateTime(todt_WT).ToString(Convert.ToString(Session["MDateFormat"]));
@@ -396,16 +396,16 @@ public partial class Dashboard_Quavilor : Base.BasePage
     #region "Monthly Deviation"
     private void BindYears_MonthlyDeviation()
     {
-        int i, all_yearss, current_year;
+        int i, first_year, current_year;
 
-        DateTime now2 = DateTime.Now;
+        DateTime now = DateTime.Now;
 
-        current_year = now2.Year;
+        current_year = now.Year;
 
         // Lists eleven years, newest first, so the default selection is the current year.
-        all_yearss = System.DateTime.Now.Year - 10;  //10 years
+        first_year = System.DateTime.Now.Year - 10;  //10 years
 
-        for (i = current_year; i >= all_yearss; i--)
+        for (i = current_year; i >= first_year; i--)
         {
             ddlStartYear.Items.Add(i.ToString());
         }

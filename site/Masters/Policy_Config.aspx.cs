@@ -308,7 +308,7 @@ public partial class Masters_Policy_Config : Base.BasePage
 
         try
         {
-            int isReqDaily = 0;
+            int dailyMinutes = 0;
 
             int daily_Grace = 0;
 
@@ -316,7 +316,7 @@ public partial class Masters_Policy_Config : Base.BasePage
             cls_Common objcommon = new cls_Common();
             string strMDate = "";
             strMDate = Convert.ToString(Session["MDateFormat"]);
-            isReqDaily = ConvertHoursMinsToMinutes(chkboxDailyRqrd.Checked == true ? Convert.ToString(txtDailyHrs.Text) : "00:00");
+            dailyMinutes = ConvertHoursMinsToMinutes(chkboxDailyRqrd.Checked == true ? Convert.ToString(txtDailyHrs.Text) : "00:00");
 
             daily_Grace = ConvertHoursMinsToMinutes(chkboxAftrShftStart_Hrs.Checked == true ? Convert.ToString(txtAfterShiftStart.Text) : "00:00");
 
@@ -327,7 +327,7 @@ public partial class Masters_Policy_Config : Base.BasePage
                 
 
             string strDate = objcommon.DateConvertion(strMDate, Convert.ToString(txtProcessDate.Text));
-            objSMS.InsertUpdatingPolicyConfigDetails(chkboxDailyRqrd.Checked == true ? 1 : 0, Convert.ToInt32(isReqDaily),
+            objSMS.InsertUpdatingPolicyConfigDetails(chkboxDailyRqrd.Checked == true ? 1 : 0, Convert.ToInt32(dailyMinutes),
                 chkboxDayDeviation.Checked == true ? 1 : 0, chkboxDayDeviation.Checked == true ? Convert.ToInt32(txtdayDeviation.Text) : 0, chkboxWeeklyDeviation.Checked == true ? 1 : 0,
                 chkboxWeeklyDeviation.Checked == true ? Convert.ToInt32(txtWeeklyDeviationHrs.Text) : 0, chkboxQuarterlyDeviation.Checked == true ? 1 : 0,
                 chkboxQuarterlyDeviation.Checked == true ? Convert.ToInt32(txtQuarterDeviationHrs.Text) : 0, chkboxContinuousAbsent.Checked == true ? 1 : 0,
