@@ -388,8 +388,8 @@ public partial class Dashboard_Quavilor : Base.BasePage
             }
             todt_WT = endOfWeek;
 
-            txtFromdate3.Text = Convert.ToDateTime(fromdt_WT).ToString(Convert.ToString(Session["MDateFormat"]));
-            txtFromdate4.Text = Convert.ToDateTime(todt_WT).ToString(Convert.ToString(Session["MDateFormat"]));
+            txtFromdate3.Text = fromdt_WT.ToString(Convert.ToString(Session["MDateFormat"]));
+            txtFromdate4.Text = todt_WT.ToString(Convert.ToString(Session["MDateFormat"]));
         }
     }
     #endregion "Weekly Deviation"
@@ -650,7 +650,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
                     DataSet myData = new DataSet();
                     myData.Tables.Add(mydatatable.Copy());
                     Session["Export_ExcelData"] = myData;
-                    Response.Redirect("Reports/Excel_Export.aspx?ReportName=Quarterly Deviated&FrmDate=" + Convert.ToString(FromDateQ) + "&toDate=" + Convert.ToString(ToDateQ));
+                    Response.Redirect("Reports/Excel_Export.aspx?ReportName=Quarterly Deviated&FrmDate=" + FromDateQ + "&toDate=" + ToDateQ);
                 }
                 else
                 {

@@ -70,6 +70,6 @@ public class Dashboard
         string kinds = "" + daily + present + weekly + quarterly + absent;
         string sql = (isExport == 1 ? (flag == "BE" ? BlockedRows : DeviationRows) : DeviationCounts)
             + BlockedCounts + WeekCounts + MonthCounts + (isExport == 1 ? ExpectedRows : ExpectedCounts);
-        return DataAccess.GetDataSet(sql, Convert.ToString(empcardNo), Convert.ToInt32(loginEmpId), Convert.ToString(usergroupName), kinds, from, to, weekFrom, selectedYear);
+        return DataAccess.GetDataSet(sql, empcardNo, Convert.ToInt32(loginEmpId), usergroupName, kinds, from, to, weekFrom, selectedYear);
     }
 }

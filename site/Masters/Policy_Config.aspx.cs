@@ -39,7 +39,7 @@ public partial class Masters_Policy_Config : Base.BasePage
             BindPolicyDetails();
         }
         site.SiteMapProvider = Convert.ToString(Session["SiteMapProvider"]);
-        empAutoID = Convert.ToInt32(Convert.ToString(Session["EmpAutoID"]));
+        empAutoID = Convert.ToInt32(Session["EmpAutoID"]);
 
 
     }
@@ -327,7 +327,7 @@ public partial class Masters_Policy_Config : Base.BasePage
                 
 
             string strDate = objcommon.DateConvertion(strMDate, Convert.ToString(txtProcessDate.Text));
-            objSMS.InsertUpdatingPolicyConfigDetails(chkboxDailyRqrd.Checked == true ? 1 : 0, Convert.ToInt32(dailyMinutes),
+            objSMS.InsertUpdatingPolicyConfigDetails(chkboxDailyRqrd.Checked == true ? 1 : 0, dailyMinutes,
                 chkboxDayDeviation.Checked == true ? 1 : 0, chkboxDayDeviation.Checked == true ? Convert.ToInt32(txtdayDeviation.Text) : 0, chkboxWeeklyDeviation.Checked == true ? 1 : 0,
                 chkboxWeeklyDeviation.Checked == true ? Convert.ToInt32(txtWeeklyDeviationHrs.Text) : 0, chkboxQuarterlyDeviation.Checked == true ? 1 : 0,
                 chkboxQuarterlyDeviation.Checked == true ? Convert.ToInt32(txtQuarterDeviationHrs.Text) : 0, chkboxContinuousAbsent.Checked == true ? 1 : 0,
@@ -335,7 +335,7 @@ public partial class Masters_Policy_Config : Base.BasePage
                 Convert.ToString(txtboxEMPServer1.Text), Convert.ToString(txtboxEmpServer2.Text), Convert.ToString(txtboxEmpServer3.Text),
                 Convert.ToString(txtblockingUnblocking.Text), Convert.ToString(txtlogDownloading.Text), Convert.ToString(txtuserName.Text), Convert.ToString(txtpwd.Text),
                 strDate, chkboxAftrShftStart_Hrs.Checked == true ? 1 : 0,
-                Convert.ToInt32(daily_Grace), blockGrace);
+                daily_Grace, blockGrace);
             this.ViewState["PolicyConfig"] = "";
             BindPolicyDetails();
             strScript += "<script language='javascript'>";
