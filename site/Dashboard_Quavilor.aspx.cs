@@ -89,8 +89,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
     /// </summary>
     public void BindLabelNames_BasedPolicy()
     {
-        DataSet ds = new DataSet();
-        ds = objDash.GetDashboardLabelNames();
+        DataSet ds = objDash.GetDashboardLabelNames();
         if (ds.Tables.Count > 0)
         {
             if (ds.Tables[0].Rows.Count > 0)
@@ -181,14 +180,12 @@ public partial class Dashboard_Quavilor : Base.BasePage
     /// </summary>
     public DataSet getDashboardDatas(string flag, string fromdate, string todate, string empcardNo, string loginEmpId, string usergroupName, int daily, int present, int weekly, int quarterly, int absent, int isExport, int selectedYear)
     {
-        DataSet dsDashboard = new DataSet();
         string sdateformat = Convert.ToString(Session["MDateFormat"]);
         // The UI shows dates in the session's MDateFormat. They are converted before reaching the
         // data layer, so both strings must be in that format.
         fromdate = objCommon.DateConvertion(sdateformat, fromdate);
         todate = objCommon.DateConvertion(sdateformat, todate);
-        dsDashboard = objDash.GetDashboardData_Quavilor(flag, fromdate, todate, empcardNo, loginEmpId, usergroupName, daily, present, weekly, quarterly, absent,isExport,selectedYear);
-        return dsDashboard;
+        return objDash.GetDashboardData_Quavilor(flag, fromdate, todate, empcardNo, loginEmpId, usergroupName, daily, present, weekly, quarterly, absent,isExport,selectedYear);
     }
     /// <summary>
     /// Fills the charts of the flag's section from getDashboardDatas: "A" (first load) every
@@ -252,10 +249,9 @@ public partial class Dashboard_Quavilor : Base.BasePage
     #region "Weekly Deviation"
     public void BindWeeklyDeviationChart(DataSet ds)
     {
-        DataTable dt;
         // Reads the third table of the result, so the data set must hold at least three tables or
         // this throws.
-        dt = ds.Tables[2];
+        DataTable dt = ds.Tables[2];
         devxBarChar_Weekly_DailyDeviation.Series.Clear();
         devxBarChar_Weekly_Present.Series.Clear();
         devxBarChar_Weekly_Absent.Series.Clear();
@@ -398,9 +394,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
     {
         int i, first_year, current_year;
 
-        DateTime now = DateTime.Now;
-
-        current_year = now.Year;
+        current_year = DateTime.Now.Year;
 
         // Lists eleven years, newest first, so the default selection is the current year.
         first_year = System.DateTime.Now.Year - 10;  //10 years
@@ -430,12 +424,10 @@ public partial class Dashboard_Quavilor : Base.BasePage
     {
         try
         {
-            DataSet ds = new DataSet();
-            ds = getDashboardDatas("DD", Convert.ToString(txtFromdate1.Text), Convert.ToString(txtFromdate2.Text), Convert.ToString(txtEmployeeID_Daily.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
+            DataSet ds = getDashboardDatas("DD", Convert.ToString(txtFromdate1.Text), Convert.ToString(txtFromdate2.Text), Convert.ToString(txtEmployeeID_Daily.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
             if (ds.Tables.Count > 0)
             {
-                DataTable mydatatable = new DataTable();
-                mydatatable = ds.Tables[0];
+                DataTable mydatatable = ds.Tables[0];
                 if (mydatatable.Rows.Count > 0)
                 {
                     DataSet myData = new DataSet();
@@ -483,12 +475,10 @@ public partial class Dashboard_Quavilor : Base.BasePage
     {
         try
         {
-            DataSet ds = new DataSet();
-            ds = getDashboardDatas("BE", Convert.ToString(txtFromdate2.Text), Convert.ToString(txtFromdate2.Text), Convert.ToString(txtEmployeeID_Blocked.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
+            DataSet ds = getDashboardDatas("BE", Convert.ToString(txtFromdate2.Text), Convert.ToString(txtFromdate2.Text), Convert.ToString(txtEmployeeID_Blocked.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
             if (ds.Tables.Count > 0)
             {
-                DataTable mydatatable = new DataTable();
-                mydatatable = ds.Tables[0];
+                DataTable mydatatable = ds.Tables[0];
                 if (mydatatable.Rows.Count > 0)
                 {
                     DataSet myData = new DataSet();
@@ -531,12 +521,10 @@ public partial class Dashboard_Quavilor : Base.BasePage
     {
         try
         {
-            DataSet ds = new DataSet();
-            ds = getDashboardDatas("WD", Convert.ToString(txtFromdate3.Text), Convert.ToString(txtFromdate4.Text), Convert.ToString(txtEmployeeID_Weekly.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkbox_Weekly_Daily.Checked ? 1 : 0, chkbox_Weekly_Present.Checked ? 1 : 0, chkbox_Weekly_Weekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkbox_Weekly_Absent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
+            DataSet ds = getDashboardDatas("WD", Convert.ToString(txtFromdate3.Text), Convert.ToString(txtFromdate4.Text), Convert.ToString(txtEmployeeID_Weekly.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkbox_Weekly_Daily.Checked ? 1 : 0, chkbox_Weekly_Present.Checked ? 1 : 0, chkbox_Weekly_Weekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkbox_Weekly_Absent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
             if (ds.Tables.Count > 0)
             {
-                DataTable mydatatable = new DataTable();
-                mydatatable = ds.Tables[0];
+                DataTable mydatatable = ds.Tables[0];
                 if (mydatatable.Rows.Count > 0)
                 {
                     DataSet myData = new DataSet();
@@ -578,12 +566,10 @@ public partial class Dashboard_Quavilor : Base.BasePage
     {
         try
         {
-            DataSet ds = new DataSet();
-            ds = getDashboardDatas("MD", Convert.ToString(txtFromdate1.Text), Convert.ToString(txtFromdate1.Text), Convert.ToString(txtEmployeeID_Monthly.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxMonth_Daily.Checked ? 1 : 0, chkboxMonth_Present.Checked ? 1 : 0, chkboxMonth_Weekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxMonth_Absent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
+            DataSet ds = getDashboardDatas("MD", Convert.ToString(txtFromdate1.Text), Convert.ToString(txtFromdate1.Text), Convert.ToString(txtEmployeeID_Monthly.Text), Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxMonth_Daily.Checked ? 1 : 0, chkboxMonth_Present.Checked ? 1 : 0, chkboxMonth_Weekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxMonth_Absent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
             if (ds.Tables.Count > 0)
             {
-                DataTable mydatatable = new DataTable();
-                mydatatable = ds.Tables[0];
+                DataTable mydatatable = ds.Tables[0];
                 if (mydatatable.Rows.Count > 0)
                 {
                     DataSet myData = new DataSet();
@@ -615,7 +601,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
     {
         try
         {
-            DataSet ds = new DataSet();
+            DataSet ds;
             string FromDateQ = "";
             string ToDateQ = "";
             DateTime dt = DateTime.Now;           
@@ -643,8 +629,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
             ds = getDashboardDatas("QD", Convert.ToString(txtFromdate1.Text), Convert.ToString(txtFromdate1.Text),"", Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
             if (ds.Tables.Count > 0)
             {
-                DataTable mydatatable = new DataTable();
-                mydatatable = ds.Tables[0];
+                DataTable mydatatable = ds.Tables[0];
                 if (mydatatable.Rows.Count > 0)
                 {
                     DataSet myData = new DataSet();
@@ -675,13 +660,11 @@ public partial class Dashboard_Quavilor : Base.BasePage
     {
         try
         {            
-            DataSet ds = new DataSet();
-            ds = getDashboardDatas("ED", Convert.ToString(txtFromdate1.Text), Convert.ToString(txtFromdate1.Text), "", Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
+            DataSet ds = getDashboardDatas("ED", Convert.ToString(txtFromdate1.Text), Convert.ToString(txtFromdate1.Text), "", Convert.ToString(Session["EmpAutoID"]), Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
             if (ds.Tables.Count > 0)
             {
-                DataTable mydatatable = new DataTable();
                 // The expected-deviation export reads the fifth table of the result.
-                mydatatable = ds.Tables[4];
+                DataTable mydatatable = ds.Tables[4];
                 if (mydatatable.Rows.Count > 0)
                 {
                     DataSet myData = new DataSet();

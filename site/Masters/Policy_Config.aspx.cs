@@ -75,8 +75,7 @@ public partial class Masters_Policy_Config : Base.BasePage
         int minutes = 0;
         int hours = 0;
         int mins = 0;
-        string data= inHoursMins;
-        string[] hoursmins = data.Split(':'); ;
+        string[] hoursmins = inHoursMins.Split(':');
         hours = short.Parse(hoursmins[0]);
         mins = short.Parse(hoursmins[1]);
         minutes = (hours * 60) + mins;
@@ -86,7 +85,7 @@ public partial class Masters_Policy_Config : Base.BasePage
     #region Methods
     private void BindPolicyDetails()
     {
-        DataSet ds = new DataSet();
+        DataSet ds;
         if (Convert.ToString(this.ViewState["PolicyConfig"]) == "")
         {
             ds = objSMS.GetPolicyConfigurationDetails();
@@ -215,9 +214,7 @@ public partial class Masters_Policy_Config : Base.BasePage
             }
             if (Convert.ToString(ds.Tables[0].Rows[0]["DataProcessDate"]) != "")
             {
-                DateTime date = new DateTime();
-                txtProcessDate.Text = Convert.ToString(ds.Tables[0].Rows[0]["DataProcessDate"]);
-                date = Convert.ToDateTime(ds.Tables[0].Rows[0]["DataProcessDate"]);
+                DateTime date = Convert.ToDateTime(ds.Tables[0].Rows[0]["DataProcessDate"]);
                 txtProcessDate.Text = date.ToString(Convert.ToString(Session["MDateFormat"]));
 
             }
@@ -313,9 +310,7 @@ public partial class Masters_Policy_Config : Base.BasePage
             int daily_Grace = 0;
 
             int blockGrace = 60;
-            cls_Common objcommon = new cls_Common();
-            string strMDate = "";
-            strMDate = Convert.ToString(Session["MDateFormat"]);
+            string strMDate = Convert.ToString(Session["MDateFormat"]);
             dailyMinutes = ConvertHoursMinsToMinutes(chkboxDailyRqrd.Checked == true ? Convert.ToString(txtDailyHrs.Text) : "00:00");
 
             daily_Grace = ConvertHoursMinsToMinutes(chkboxAftrShftStart_Hrs.Checked == true ? Convert.ToString(txtAfterShiftStart.Text) : "00:00");

@@ -44,7 +44,6 @@ public partial class Masters_ShiftPatternRemote : Base.BasePage
             {
                 Shift_ID = Convert.ToInt32(shiftIds[i]);               
             }
-            ds_shiftOverLapping = new DataSet();
             ds_shiftOverLapping = objShiftPattern.CheckShiftOverLapping(Shift_ID,Shift_ID2);
 
             if (ds_shiftOverLapping != null && ds_shiftOverLapping.Tables.Count > 0 && ds_shiftOverLapping.Tables[0].Rows.Count > 0 && ds_shiftOverLapping.Tables[0].Rows[0]["ShiftOverLapping"] != DBNull.Value && Convert.ToInt32(ds_shiftOverLapping.Tables[0].Rows[0]["ShiftOverLapping"]) != 0)
