@@ -397,7 +397,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
         current_year = DateTime.Now.Year;
 
         // Lists eleven years, newest first, so the default selection is the current year.
-        first_year = System.DateTime.Now.Year - 10;  //10 years
+        first_year = current_year - 10;  //10 years
 
         for (i = current_year; i >= first_year; i--)
         {
